@@ -274,16 +274,17 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame of the given seconds: Start once on each enabled script of an active object that
-        /// has not had it, then Update on each, then the coroutines that were waiting when the frame
+        /// has not had it, those that a Start activates too, then Update on each, then the coroutines that were waiting when the frame
         /// began. WaitForSeconds counts scaled time.
         /// </summary>
         public static void Frame(float seconds)
         {
             Time.deltaTime = seconds * Time.timeScale;
             List<Routine> waiting = routines.ToList();
-            foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
+            List<MonoBehaviour> starting;
+            while ((starting = Scripts().Where(s => !s.started && s.isActiveAndEnabled).ToList()).Count > 0)
             {
-                if (script.isActiveAndEnabled)
+                foreach (MonoBehaviour script in starting.Where(s => s.isActiveAndEnabled))
                 {
                     script.started = true;
                     Send(script, "Start", null);
