@@ -245,6 +245,46 @@ public class TractorControl : MonoBehaviour
     }
 
     /// <summary>
+    /// Detach_Btn's handler: couples the tool in reach, or puts the coupled one back.
+    /// </summary>
+    public void DetachPress()
+    {
+        GameManager.Instance.Attach_Object = !GameManager.Instance.Attach_Object;
+    }
+
+    /// <summary>
+    /// Attachment_Btn's handler: switches the coupled tool on or off.
+    /// </summary>
+    public void AttachmentPress()
+    {
+        GameManager.Instance.ActivateAttachment = !GameManager.Instance.ActivateAttachment;
+    }
+
+    /// <summary>
+    /// The pedals hold Forward and Backward while pressed. They share their names with GameTutorial's
+    /// handlers, which the same buttons call in level 1.
+    /// </summary>
+    public void AccleratePress()
+    {
+        GameManager.Instance.Forward = true;
+    }
+
+    public void AcclerateRelease()
+    {
+        GameManager.Instance.Forward = false;
+    }
+
+    public void BrakePress()
+    {
+        GameManager.Instance.Backward = true;
+    }
+
+    public void BrakeRelease()
+    {
+        GameManager.Instance.Backward = false;
+    }
+
+    /// <summary>
     /// Named trigger objects mark the tools. A name is only taken while none is held, so the first
     /// tool entered keeps the name until uncoupling clears it.
     /// </summary>
