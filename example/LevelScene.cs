@@ -96,6 +96,7 @@ public class LevelScene
         GameObject gc = new GameObject("GameControl");
         gc.tag = "GC";
         control = gc.AddComponent<GameControl>();
+        control.Instruction = Panel("Instruction", null);
         control.CountDown = Panel("CountDown", null);
         control.CountDown.SetActive(true);
         control.LevelSFX = Panel("LevelSFX", null);

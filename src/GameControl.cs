@@ -11,6 +11,8 @@ public class GameControl : MonoBehaviour
 
     public GameObject LevelSFX;
 
+    public GameObject Instruction;
+
     public GameObject Obj;
 
     public GameObject Level_1;
@@ -127,6 +129,12 @@ public class GameControl : MonoBehaviour
     {
         LevelTime -= Time.deltaTime;
         GameManager.Instance.CurrentTime = LevelTime;
+
+        // TractorControl asks for the instruction once the level's own tool is coupled.
+        if (GameManager.Instance.showInstruction)
+        {
+            Instruction.SetActive(true);
+        }
 
         if (GameManager.Instance.CurrentLevel == 1)
         {
@@ -329,6 +337,17 @@ public class GameControl : MonoBehaviour
 
 
 
+
+    /// <summary>
+    /// The instruction's close button. Clearing taskStatus turns the arrow to Navigation_Targets[0]
+    /// and lets the level's work count.
+    /// </summary>
+    public void CloseInstruction()
+    {
+        Instruction.SetActive(false);
+        GameManager.Instance.showInstruction = false;
+        GameManager.Instance.taskStatus = false;
+    }
 
     /// <summary>
     /// The next level unlocks only when the player wins the highest unlocked level, and unlocking

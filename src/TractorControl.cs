@@ -61,7 +61,7 @@ public class TractorControl : MonoBehaviour
 
                 // Coupling the level's own tool when two objectives remain counts as one objective
                 // done. taskStatus set to true keeps this from running again on later frames until
-                // something else clears it.
+                // the instruction it shows is closed (GameControl.CloseInstruction).
                 if (GameManager.Instance.CurrentLevel == 2 && GameManager.Instance.taskStatus == false && GameManager.Instance.Objectives == 2)
                 {
                     GameManager.Instance.Objectives = GameManager.Instance.Objectives - 1;
