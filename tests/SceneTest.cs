@@ -15,8 +15,8 @@ public abstract class SceneTest
 {
     protected static readonly string[] Tutorial =
     {
-        "tap AccleratePress", "wait 6", "tap BrakePress", "wait 6", "tap TurnRight", "wait 6",
-        "tap TurnLeft", "wait 6", "tap Handbrake", "wait 6"
+        "tap AccleratePress", "tap AcclerateRelease", "wait 6", "tap BrakePress", "tap BrakeRelease", "wait 6",
+        "tap TurnRight", "wait 6", "tap TurnLeft", "wait 6", "tap Handbrake", "wait 6"
     };
 
     protected readonly StringWriter log = new StringWriter();
